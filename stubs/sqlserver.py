@@ -23,8 +23,11 @@ def result(columns, rows):
     for row in rows:
         out += b'\xd1'
         for value in row:
-            data = b'' if value is None else str(value).encode('utf-16-le')
-            out += b'\xff\xff' if value is None else struct.pack('<H', len(data)) + data
+            if value is None:
+                out += b'\xff\xff'
+            else:
+                data = str(value).encode('utf-16-le')
+                out += struct.pack('<H', len(data)) + data
     return out + done(0x10, len(rows))
 
 
