@@ -8,10 +8,6 @@ namespace AutoGenerationCode
     /// </summary>
     public class GenerationARCode : AbstractGenerationCode
     {
-        /// <summary>
-        /// Only the emitted static method bodies use this name; GreateBody writes the base class
-        /// literally, so renaming this leaves the class declaration unchanged.
-        /// </summary>
         private string ActiveRecordBase { get { return "ActiveRecordBase"; } }
 
         private string DeleteAll { get { return "DeleteAll"; } }
@@ -81,7 +77,7 @@ namespace AutoGenerationCode
             string content = null;
             // The table name becomes the class name verbatim, so it must already be a valid C#
             // identifier.
-            content = content + Tab + Public + " " + Class + " " + tableName + " : ActiveRecordBase";
+            content = content + Tab + Public + " " + Class + " " + tableName + " : " + ActiveRecordBase;
             content += Wrap;
             content = content + Tab + LeftBraces;
             content = content + Wrap + Wrap;
