@@ -117,32 +117,31 @@ namespace AutoGenerationCode
 
         public override string GreateMethod(string tableName)
         {
-            string table = tableName;
             string content = null;
             content = content + Tab + Tab + Public + " " + Static + " " + Void + " " + DeleteAll + LeftBrackets + RightBrackets;
             content += Wrap;
             content = content + Tab + Tab + LeftBraces;
             content += Wrap;
-            content = content + Tab + Tab + Tab + ActiveRecordBase + Dot + DeleteAll + LeftBrackets + Typeof + LeftBrackets + table + RightBrackets + RightBrackets + ";";
+            content = content + Tab + Tab + Tab + ActiveRecordBase + Dot + DeleteAll + LeftBrackets + Typeof + LeftBrackets + tableName + RightBrackets + RightBrackets + ";";
             content += Wrap;
             content = content + Tab + Tab + RigthBraces;
             content = content + Wrap + Wrap;
-            content = content + Tab + Tab + Public + " " + Static + " " + table + Arr + " " + FindAll + LeftBrackets + RightBrackets;
+            content = content + Tab + Tab + Public + " " + Static + " " + tableName + Arr + " " + FindAll + LeftBrackets + RightBrackets;
             content += Wrap;
             content = content + Tab + Tab + LeftBraces;
             content += Wrap;
             // Five opening and five closing brackets pair up as outer group, cast, call group,
             // argument list and typeof; edits must keep them balanced.
-            content = content + Tab + Tab + Tab + Return + " " + LeftBrackets + LeftBrackets + table + Arr + RightBrackets + LeftBrackets + ActiveRecordBase + Dot + FindAll + LeftBrackets + Typeof + LeftBrackets + table + RightBrackets + RightBrackets + RightBrackets + RightBrackets + ";";
+            content = content + Tab + Tab + Tab + Return + " " + LeftBrackets + LeftBrackets + tableName + Arr + RightBrackets + LeftBrackets + ActiveRecordBase + Dot + FindAll + LeftBrackets + Typeof + LeftBrackets + tableName + RightBrackets + RightBrackets + RightBrackets + RightBrackets + ";";
             content += Wrap;
             content = content + Tab + Tab + RigthBraces;
             content = content + Wrap + Wrap;
             // The generated lookup takes an int, so it fits only tables with integer keys.
-            content = content + Tab + Tab + Public + " " + Static + " " + table + " Find" + LeftBrackets + "int " + Id + RightBrackets;
+            content = content + Tab + Tab + Public + " " + Static + " " + tableName + " Find" + LeftBrackets + "int " + Id + RightBrackets;
             content += Wrap;
             content = content + Tab + Tab + LeftBraces;
             content += Wrap;
-            content = content + Tab + Tab + Tab + Return + " " + LeftBrackets + LeftBrackets + table + RightBrackets + LeftBrackets + ActiveRecordBase + Dot + FindByPrimaryKey + LeftBrackets + Typeof + LeftBrackets + table + RightBrackets + ", " + Id + RightBrackets + RightBrackets + RightBrackets + ";";
+            content = content + Tab + Tab + Tab + Return + " " + LeftBrackets + LeftBrackets + tableName + RightBrackets + LeftBrackets + ActiveRecordBase + Dot + FindByPrimaryKey + LeftBrackets + Typeof + LeftBrackets + tableName + RightBrackets + ", " + Id + RightBrackets + RightBrackets + RightBrackets + ";";
             content += Wrap;
             content = content + Tab + Tab + RigthBraces;
             content += Wrap;
